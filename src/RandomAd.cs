@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RandomAd : MonoBehaviour {
+
+	public static bool AdLoaded;
+	public static int AdNumber;
+}
