@@ -57,8 +57,8 @@ public class CarSelection : MonoBehaviour {
 		saveGameData ();
         TotalCoin.text = totalCoins + string.Empty;
 
-        carButton1=GameObject.Find("Next").GetComponent<Button>();
-		carButton2=GameObject.Find("Prev").GetComponent<Button>();
+        carButton1=GameObject.Find("Prev").GetComponent<Button>();
+		carButton2=GameObject.Find("Next").GetComponent<Button>();
 
 		// Every visit starts on car 1; checkLockIcon needs the Next/Prev buttons found above.
 		carNumber=1;
@@ -193,7 +193,7 @@ public class CarSelection : MonoBehaviour {
 	{
 		if (carNumber == 1)
 		{
-			// carButton1 is "Next" but is turned off on car 1, and "Prev" on car 2.
+			// carButton1 is "Prev", turned off on car 1; carButton2 is "Next", turned off on car 2.
 			carButton1.interactable = false;
 		}
 		else

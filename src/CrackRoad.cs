@@ -36,10 +36,12 @@ public class CrackRoad : MonoBehaviour {
 
 	void OnTriggerEnter (Collider collider) 
 	{
+		vibration = true;
 	}
 
 	void OnTriggerExit(Collider collider)
 	{
+		StartCoroutine (addrigid ());
 	}
 
 	IEnumerator addrigid()
@@ -63,22 +65,14 @@ public class CrackRoad : MonoBehaviour {
 		vibrateObject.transform.GetChild(0).gameObject.AddComponent<Rigidbody>();
 		vibrateObject.transform.GetChild(1).gameObject.AddComponent<Rigidbody>();
 		vibrateObject.transform.GetChild(0).transform.parent=null;
-		vibrateObject.transform.GetChild(1).transform.parent=null;
+		vibrateObject.transform.GetChild(0).transform.parent=null;
 		yield return new WaitForSeconds (0.2f);
 		yield return new WaitForSeconds (0.2f);
 
 		vibrateObject.transform.GetChild(0).gameObject.AddComponent<Rigidbody>();
 		vibrateObject.transform.GetChild(1).gameObject.AddComponent<Rigidbody>();
 		vibrateObject.transform.GetChild(0).transform.parent=null;
-		vibrateObject.transform.GetChild(1).transform.parent=null;
-
-		yield return new WaitForSeconds (0.2f);
-		yield return new WaitForSeconds (0.2f);
-
-		vibrateObject.transform.GetChild(0).gameObject.AddComponent<Rigidbody>();
-		vibrateObject.transform.GetChild(1).gameObject.AddComponent<Rigidbody>();
 		vibrateObject.transform.GetChild(0).transform.parent=null;
-		vibrateObject.transform.GetChild(1).transform.parent=null;
 
 		yield return new WaitForSeconds (0.2f);
 		yield return new WaitForSeconds (0.2f);
@@ -86,7 +80,15 @@ public class CrackRoad : MonoBehaviour {
 		vibrateObject.transform.GetChild(0).gameObject.AddComponent<Rigidbody>();
 		vibrateObject.transform.GetChild(1).gameObject.AddComponent<Rigidbody>();
 		vibrateObject.transform.GetChild(0).transform.parent=null;
-		vibrateObject.transform.GetChild(1).transform.parent=null;
+		vibrateObject.transform.GetChild(0).transform.parent=null;
+
+		yield return new WaitForSeconds (0.2f);
+		yield return new WaitForSeconds (0.2f);
+
+		vibrateObject.transform.GetChild(0).gameObject.AddComponent<Rigidbody>();
+		vibrateObject.transform.GetChild(1).gameObject.AddComponent<Rigidbody>();
+		vibrateObject.transform.GetChild(0).transform.parent=null;
+		vibrateObject.transform.GetChild(0).transform.parent=null;
 
 		yield return new WaitForSeconds (0.2f);
 

@@ -279,11 +279,10 @@ public class GamePlay : MonoBehaviour
 
 
 
-		// totalCoin is the running total for this session, yet the whole of it is added to the
-		// saved balance on every pickup: three pickups add 100, 200 and then 300.
+		// totalCoin is the running total for this session; each pickup adds 100 to the saved balance.
 		totalCoin += 100;
 		
-		int currentCoin = PlayerPrefs.GetInt ("Coin") + totalCoin;
+		int currentCoin = PlayerPrefs.GetInt ("Coin") + 100;
 		
 		PlayerPrefs.SetInt ("Coin", currentCoin);
 		
