@@ -110,7 +110,7 @@ public static class Scenes
 
 	static void Level1 ()
 	{
-		GameObject gp = Obj ("GamePlay");
+		GameObject gp = Obj ("GamePlay", null, -20);
 		gp.AddComponent<TrollyManagement> ();
 		GamePlay g = gp.AddComponent<GamePlay> ();
 		gp.AddComponent<soundControll> ();
