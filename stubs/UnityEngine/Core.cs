@@ -40,7 +40,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad (Object o)
 		{
-			((o as GameObject) ?? ((Component)o).gameObject).kept = true;
+			((GameObject)o).kept = true;
 		}
 	}
 
@@ -146,15 +146,6 @@ namespace UnityEngine
 			return gameObject.GetComponent (type);
 		}
 
-		public Component GetComponent (string type)
-		{
-			return gameObject.GetComponent (type);
-		}
-
-		public T GetComponentInParent<T> ()
-		{
-			return gameObject.GetComponentInParent<T> ();
-		}
 	}
 
 	public class Behaviour : Component
