@@ -34,8 +34,8 @@ public class SelectionTests : Game
 		Assert.True (Active ("StorePanel"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("car2"));
 		PlayerPrefs.SetInt ("Coin", 25000);
-		Engine.Start ("Vehicleselect");
-		Do ("wait 0.02", "press CarSelection.right_bttn", "press CarSelection.Buy_bttn");
+		Open ("Vehicleselect");
+		Do ("press CarSelection.right_bttn", "press CarSelection.Buy_bttn");
 		Assert.Equal (5000, PlayerPrefs.GetInt ("Coin"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("car2"));
 		Assert.Equal ("5000", Text ("TotalCoin"));
@@ -51,11 +51,11 @@ public class SelectionTests : Game
 		Assert.Equal (1, PlayerPrefs.GetInt ("car"));
 		Assert.Equal ("LevelSelection", Application.loadedLevelName);
 		PlayerPrefs.SetInt ("car2", 1);
-		Engine.Start ("Vehicleselect");
-		Do ("wait 0.02", "press CarSelection.right_bttn", "press CarSelection.Drive_bttn");
+		Open ("Vehicleselect");
+		Do ("press CarSelection.right_bttn", "press CarSelection.Drive_bttn");
 		Assert.Equal (2, PlayerPrefs.GetInt ("car"));
-		Engine.Start ("Vehicleselect");
-		Do ("wait 0.02", "key Escape", "wait 0.1");
+		Open ("Vehicleselect");
+		Do ("key Escape", "wait 0.1");
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
 	}
 
@@ -67,13 +67,11 @@ public class SelectionTests : Game
 	[Fact]
 	public void LevelListShowsStarsAndUnlocksOfTheSavedCar ()
 	{
-		Open ("MainMenu");
 		PlayerPrefs.SetInt ("Car1Level", 2);
 		PlayerPrefs.SetInt ("Star_1_0", 3);
 		PlayerPrefs.SetInt ("Star_1_1", 1);
 		PlayerPrefs.SetInt ("Car2Level", 5);
-		Engine.Start ("LevelSelection");
-		Do ("wait 0.02");
+		Open ("LevelSelection");
 		Assert.True (Interactable ("Level3"));
 		Assert.False (Interactable ("Level4"));
 		Assert.True (White ("Level1", 2));
@@ -82,8 +80,7 @@ public class SelectionTests : Game
 		Assert.Equal ("10", Find ("Level10").transform.GetChild (0).GetComponent<Text> ().text);
 		Assert.False (Active ("Level11"));
 		PlayerPrefs.SetInt ("car", 2);
-		Engine.Start ("LevelSelection");
-		Do ("wait 0.02");
+		Open ("LevelSelection");
 		Assert.True (Interactable ("Level6"));
 		Assert.False (Interactable ("Level7"));
 		Assert.False (White ("Level1", 0));
@@ -114,11 +111,11 @@ public class SelectionTests : Game
 		Do ("press LevelSelection.Level7", "wait 0.1");
 		Assert.Equal ("Level1", Application.loadedLevelName);
 		Assert.Equal (7, PlayerPrefs.GetInt ("CurrentLevel"));
-		Engine.Start ("LevelSelection");
-		Do ("wait 0.02", "press LevelSelection.LevelSelection_Back", "wait 0.1");
+		Open ("LevelSelection");
+		Do ("press LevelSelection.LevelSelection_Back", "wait 0.1");
 		Assert.Equal ("Vehicleselect", Application.loadedLevelName);
-		Engine.Start ("LevelSelection");
-		Do ("wait 0.02", "key Escape", "wait 0.1");
+		Open ("LevelSelection");
+		Do ("key Escape", "wait 0.1");
 		Assert.Equal ("Vehicleselect", Application.loadedLevelName);
 	}
 }
