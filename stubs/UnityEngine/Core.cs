@@ -356,7 +356,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in components.ToArray ()) {
 				MonoBehaviour b = c as MonoBehaviour;
-				if (b != null && b.started && !b.destroyed && Live (b))
+				if (b != null && b.started && Live (b))
 					Call (b, message);
 			}
 		}
