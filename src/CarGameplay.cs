@@ -96,10 +96,7 @@ public class CarGameplay : MonoBehaviour {
 				// many contact points there are; it is reset after the loop so the next collision
 				// can spawn again.
 				if (!ispartical) {
-					Instantiate (partical_prefab, contact.point, Quaternion.identity);
-					// Looks the spawned effect up by its clone name, so the prefab must be named
-					// to match and only the first match in the scene is destroyed later.
-					particalobject = GameObject.Find ("explosion_asteroid(Clone)");
+					particalobject = Instantiate (partical_prefab, contact.point, Quaternion.identity) as GameObject;
 					killSelf (2);
 					ispartical = true;
 
@@ -132,12 +129,14 @@ public class CarGameplay : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Destroys the tracked effect after timeKill seconds; the trailing wait has no further effect.
+	/// Destroys the effect tracked when it starts after timeKill seconds; the trailing wait has no
+	/// further effect.
 	/// </summary>
 	public IEnumerator killNow(float timeKill){
 		
+		GameObject effect = particalobject;
 		yield return new WaitForSeconds(timeKill);
-		Destroy(particalobject);
+		Destroy(effect);
 		yield return new WaitForSeconds(0.5f);
 		
 	}

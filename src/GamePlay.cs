@@ -333,7 +333,7 @@ public class GamePlay : MonoBehaviour
 		
 		
 		PlayerPrefs.SetString ("carName", PlayerVehicle.name);
-		GameStart = true;
+		GameStart = false;
 		
 		ParkingTrigger.PlayerCar = PlayerVehicle;
 		// Every marker under _EnemyPosition is hidden and needs a Renderer.
@@ -452,7 +452,7 @@ public class GamePlay : MonoBehaviour
 			return;
 		}
 		
-		Players [CarNumber - 1].GetComponent<Rigidbody> ().drag = 0.05f;
+		PlayerVehicle.GetComponent<Rigidbody> ().drag = 0.05f;
 		
 		// One extra life costs 100 coins; without enough coins the level fails straight away.
 		if (PlayerPrefs.GetInt ("Coin") >= 100) {
@@ -492,7 +492,7 @@ public class GamePlay : MonoBehaviour
 			return;
 		}
 		
-		Players [CarNumber - 1].GetComponent<Rigidbody> ().drag = 0.05f;
+		PlayerVehicle.GetComponent<Rigidbody> ().drag = 0.05f;
 		
 		if (PlayerPrefs.GetInt ("Coin") >= 100) {
 			// Twenty extra seconds cost 100 coins.
@@ -651,9 +651,9 @@ public class GamePlay : MonoBehaviour
 			{
 				if(i<TotalStar)
 				{
-					stars.transform.GetChild(i).GetComponent<Image>().color = Color.gray;
-				}else{
 					stars.transform.GetChild(i).GetComponent<Image>().color = Color.white;
+				}else{
+					stars.transform.GetChild(i).GetComponent<Image>().color = Color.gray;
 				}
 				
 			}

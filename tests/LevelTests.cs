@@ -28,7 +28,6 @@ public class LevelTests : Game
 		Assert.True (Active ("Path1(Clone)"));
 		Assert.Equal (112.5f, g.fuel.maxValue);
 		Assert.Equal (112.5f, g.fuel.value);
-		Assert.Equal ("Time : 47", Text ("Timer"));
 		Assert.Equal ("Life : 3", Text ("P_txt"));
 		Assert.Equal ("6", Text ("parking_txt"));
 		Assert.Equal ("LEVEL : 1", Text ("Distance_mesh"));
@@ -39,6 +38,8 @@ public class LevelTests : Game
 		Drive (25);
 		Do ("wait 0.1");
 		Assert.Equal (50, g.totalPath.value, 1);
+		Do ("wait 1");
+		Assert.Equal ("Time : 49", Text ("Timer"));
 	}
 
 	[Fact]
@@ -159,7 +160,7 @@ public class LevelTests : Game
 		Assert.Equal ("Stones : 20", Text ("Stones"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("Car1Level"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("Star_1_0"));
-		Assert.Equal (Color.gray, Find ("stars").transform.GetChild (2).GetComponent<Image> ().color);
+		Assert.Equal (Color.white, Find ("stars").transform.GetChild (2).GetComponent<Image> ().color);
 		Drive (300);
 		Drive (380);
 		Assert.Equal (1, PlayerPrefs.GetInt ("Car1Level"));
