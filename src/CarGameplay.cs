@@ -129,8 +129,8 @@ public class CarGameplay : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Destroys the effect tracked when it starts after timeKill seconds; the trailing wait has no
-	/// further effect.
+	/// After timeKill seconds, destroys the effect that was tracked when this routine started; the
+	/// trailing wait has no further effect.
 	/// </summary>
 	public IEnumerator killNow(float timeKill){
 		
