@@ -387,11 +387,8 @@ public class GamePlay : MonoBehaviour
 		timer.currentLevel = currentlevel;
 		
 		
-		// Casting to int drops any fraction; the remaining time is static and shared with timer.
-		float timeLeft = levelTimer [CarNumber - 1,currentlevel - 1];
-		
-		
-		timer.timeLeft = (int)timeLeft;
+		// The remaining time is static and shared with timer.
+		timer.timeLeft = levelTimer [CarNumber - 1,currentlevel - 1];
 		
 		StartCoroutine (_timer.updateTimeStat ());
 		
@@ -626,14 +623,11 @@ public class GamePlay : MonoBehaviour
 			if (levelname == currentlevel) {
 				if(currentlevel<20){
 					if (CarNumber == 1) {
-						int tempc1 = PlayerPrefs.GetInt ("Car1Level");
-						PlayerPrefs.SetInt ("Car1Level", (tempc1 + 1));
+						PlayerPrefs.SetInt ("Car1Level", (PlayerPrefs.GetInt ("Car1Level") + 1));
 					} else if (CarNumber == 2) {
-						int tempc2 = PlayerPrefs.GetInt ("Car2Level");
-						PlayerPrefs.SetInt ("Car2Level", (tempc2 + 1));
+						PlayerPrefs.SetInt ("Car2Level", (PlayerPrefs.GetInt ("Car2Level") + 1));
 					} else {
-						int levelcheck = PlayerPrefs.GetInt ("LevelCompleted");
-						PlayerPrefs.SetInt ("LevelCompleted", (levelcheck + 1));
+						PlayerPrefs.SetInt ("LevelCompleted", (PlayerPrefs.GetInt ("LevelCompleted") + 1));
 					}
 				}
 			}
