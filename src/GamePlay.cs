@@ -59,7 +59,7 @@ public class GamePlay : MonoBehaviour
 	bool showTime;
 	
 	GameObject player;
-	int levelname;
+	int newestLevel;
 
 // Time for each level
 	int[,] levelTimer = {
@@ -169,18 +169,18 @@ public class GamePlay : MonoBehaviour
 		
 		// The driving components are looked up by type name and enabled only after a short delay,
 		// so input and audio start after the vehicle has been placed.
-		MonoBehaviour carControll = PlayerVehicle.GetComponent ("CarController") as MonoBehaviour;
+		MonoBehaviour carController = PlayerVehicle.GetComponent ("CarController") as MonoBehaviour;
 		
-		MonoBehaviour player_controller = PlayerVehicle.GetComponent ("CarAudio") as MonoBehaviour;
+		MonoBehaviour carAudio = PlayerVehicle.GetComponent ("CarAudio") as MonoBehaviour;
 		
-		MonoBehaviour player_controller1 = PlayerVehicle.GetComponent ("CarUserControl") as MonoBehaviour;
+		MonoBehaviour carUserControl = PlayerVehicle.GetComponent ("CarUserControl") as MonoBehaviour;
 		
 		
 		
-		carControll.enabled = true;
+		carController.enabled = true;
 		
-		player_controller.enabled = true;
-		player_controller1.enabled = true;
+		carAudio.enabled = true;
+		carUserControl.enabled = true;
 		transform.GetComponent<AudioSource> ().volume = PlayerPrefs.GetFloat ("VolumeLevel");
 		transform.GetComponent<AudioSource> ().enabled = true;
 		yield return new WaitForSeconds (1f);
@@ -232,9 +232,9 @@ public class GamePlay : MonoBehaviour
 		
 			PText.text = "Life : " + life;
 		// Converts the level's required percentage to a count out of 20, for example 45 becomes 9.
-		float totalpercentage = trollyData.stonePersentage[currentlevel-1]/100f*20;
-		Debug.Log(totalpercentage);
-			parking_txt.text = totalpercentage + "";
+		float requiredStones = trollyData.stonePersentage[currentlevel-1]/100f*20;
+		Debug.Log(requiredStones);
+			parking_txt.text = requiredStones + "";
 		Distance_Text.text = "LEVEL : " + currentlevel;
 
 	}
@@ -301,17 +301,17 @@ public class GamePlay : MonoBehaviour
 		Debug.Log (CarNumber + " CarNumber");
 		if (CarNumber == 1) 
 		{
-			levelname = PlayerPrefs.GetInt ("Car1Level")+1;
-			Debug.Log(levelname + " levelname");
+			newestLevel = PlayerPrefs.GetInt ("Car1Level")+1;
+			Debug.Log(newestLevel + " levelname");
 		}
 		else if (CarNumber == 2) 
 		{
-			levelname = PlayerPrefs.GetInt ("Car2Level")+1;
-			Debug.Log(levelname + " levelname");
+			newestLevel = PlayerPrefs.GetInt ("Car2Level")+1;
+			Debug.Log(newestLevel + " levelname");
 		}
 		else 
 		{
-			levelname = PlayerPrefs.GetInt ("LevelCompleted")+1;
+			newestLevel = PlayerPrefs.GetInt ("LevelCompleted")+1;
 		}
 
 		// CurrentLevel is 1-based and must be between 1 and 20, since every table below is indexed
@@ -614,13 +614,13 @@ public class GamePlay : MonoBehaviour
 		}
 		GameStart = false;
 		Debug.Log(PlayerPrefs.GetInt("Star_"+CarNumber+"_"+(currentlevel-1)));
-		float totalpercentage = trollyData.stonePersentage[currentlevel-1]/100f*20;
-		Debug.Log(totalpercentage + " " + stoneTringger._totalStone());
-		if (totalpercentage <= stoneTringger._totalStone())
+		float requiredStones = trollyData.stonePersentage[currentlevel-1]/100f*20;
+		Debug.Log(requiredStones + " " + stoneTringger._totalStone());
+		if (requiredStones <= stoneTringger._totalStone())
 		{
 			// Progress is unlocked only when replaying the newest available level and below level
 			// 20.
-			if (levelname == currentlevel) {
+			if (newestLevel == currentlevel) {
 				if(currentlevel<20){
 					if (CarNumber == 1) {
 						PlayerPrefs.SetInt ("Car1Level", (PlayerPrefs.GetInt ("Car1Level") + 1));
