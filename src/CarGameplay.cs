@@ -7,7 +7,7 @@ public class CarGameplay : MonoBehaviour {
 	private bool ispartical;
 	private GameObject particalobject;
 
-	GamePlay player_State;
+	GamePlay gamePlay;
 
 	private bool carActive;
 	private bool carDown;
@@ -21,7 +21,7 @@ public class CarGameplay : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		getLastPostion = false;
-		player_State = (GamePlay) FindObjectOfType(typeof(GamePlay));
+		gamePlay = (GamePlay) FindObjectOfType(typeof(GamePlay));
 		ispartical = false;
 		
 		StartCoroutine(fixDirectionAndPostion());

@@ -54,7 +54,7 @@ public class CarSelection : MonoBehaviour {
 	{
 		// A missing "Coin" key reads as 0.
 		totalCoins = PlayerPrefs.GetInt ("Coin");
-		saveGameData ();
+		loadGameData ();
         TotalCoin.text = totalCoins + string.Empty;
 
         carButton1=GameObject.Find("Prev").GetComponent<Button>();
@@ -82,7 +82,7 @@ public class CarSelection : MonoBehaviour {
 		}
 	}
 
-	void saveGameData()
+	void loadGameData()
 	{
 		int _car1 = PlayerPrefs.GetInt("car1");
 		int _car2 = PlayerPrefs.GetInt("car2");
@@ -211,7 +211,7 @@ public class CarSelection : MonoBehaviour {
 
 		car_.overrideSprite = car [carNumber - 1];
 		storePanel.SetActive (false);
-		saveGameData ();
+		loadGameData ();
 		if (iconOnOff [carNumber] == 1)
 		{
 			lockIcon [0].enabled = false;

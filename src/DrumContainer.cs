@@ -4,11 +4,11 @@ using UnityEngine;
 /// Drops the drum children once on the first trigger entry.
 /// </summary>
 public class DrumContainer : MonoBehaviour {
-	private bool rigiD;
+	private bool drumsDropped;
 	public GameObject drumContainer;
 	// Use this for initialization
 	void Start () {
-		rigiD = false;
+		drumsDropped = false;
 	}
 
 	// Update is called once per frame
@@ -19,10 +19,10 @@ public class DrumContainer : MonoBehaviour {
 	void OnTriggerEnter(Collider collider)
 	{
 		Debug.Log (collider.gameObject.name);
-		if (rigiD)
+		if (drumsDropped)
 			return;
 		// Set before adding bodies so later entries don't add a second Rigidbody.
-		rigiD = true;
+		drumsDropped = true;
 		for (int i = 0; i < drumContainer.transform.childCount; i++) 
 		{
 			drumContainer.transform.GetChild (i).gameObject.AddComponent<Rigidbody> ();

@@ -13,22 +13,22 @@ public class LevelSelection : MonoBehaviour
 	public float minSwipeDistY;
 	public float minSwipeDistX;
 	private Vector2 startPos;
-	private int player_name;
+	private int carNumber;
 	// Use this for initialization
 	void Start () 
 	{
 	
 		// Star and unlock keys are per car: "Star_<car>_<levelIndex>" holds stars earned, 0-based
 		// level index.
-		player_name = PlayerPrefs.GetInt ("car");
-		Debug.Log (PlayerPrefs.GetInt ("Star_" + player_name + "_" + 0));
+		carNumber = PlayerPrefs.GetInt ("car");
+		Debug.Log (PlayerPrefs.GetInt ("Star_" + carNumber + "_" + 0));
 		for (int i = 0; i < btnContainer.transform.childCount; i++) 
 		{
 			// Child 1 of each level button holds its star images; child 0 holds the number label.
 			for (int j = 0; j < btnContainer.gameObject.transform.GetChild (i).transform.GetChild (1).transform.childCount; j++) 
 			{
 			
-				if (j < PlayerPrefs.GetInt ("Star_" + player_name + "_" + i)) {
+				if (j < PlayerPrefs.GetInt ("Star_" + carNumber + "_" + i)) {
 
 					btnContainer.gameObject.transform.GetChild (i).transform.GetChild (1).transform.GetChild (j).GetComponent<Image> ().color = Color.white;
 				} 
@@ -43,20 +43,20 @@ public class LevelSelection : MonoBehaviour
 		{
 			btnContainer.gameObject.transform.GetChild (i).GetComponent<Button> ().interactable = false;
 		}
-		if (player_name == 1) 
+		if (carNumber == 1) 
 		{
 			// Unlocks indices 0 through the saved value, e.g. "Car1Level" 3 opens levels 1–4. A
 			// value at or above the child count throws.
 			for (int i = 0; i <= PlayerPrefs.GetInt ("Car1Level"); i++) 
 			{
 				btnContainer.gameObject.transform.GetChild (i).GetComponent<Button> ().interactable = true;
-				for (int j = 0; j < PlayerPrefs.GetInt ("Star_" + player_name + "_" + i); j++) 
+				for (int j = 0; j < PlayerPrefs.GetInt ("Star_" + carNumber + "_" + i); j++) 
 				{
 					btnContainer.gameObject.transform.GetChild (i).transform.GetChild (1).transform.GetChild (j).GetComponent<Image> ().color = Color.white;
 				}
 			}
 		} 
-		else if (player_name == 2)
+		else if (carNumber == 2)
 		{
 			for (int i = 0; i <= PlayerPrefs.GetInt ("Car2Level"); i++) 
 			{
