@@ -109,8 +109,7 @@ public class GamePlay : MonoBehaviour
 		sceneLoaded = false;
 		levelDone = 0;
 		StartCoroutine (Initializ ());
-		// A negative timeout keeps the screen awake during play.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		soundhandler = transform.GetComponent<soundControll> ();
 		
@@ -673,8 +672,7 @@ public class GamePlay : MonoBehaviour
 			SetActiveItem (tempObj);
 			lastUi = 2;
 		} else {
-			// A new int[1] holds a single 0, so this shows the level-end panel UI 0.
-			tempObj = new int[1];
+			tempObj = new int[]{0};
 			
 			SetActiveItem (tempObj);
 			lastUi = 0;
